@@ -90,6 +90,24 @@ namespace Sage.Data.Pervasive
 			return _nextState;
 		}
 
+		/// <summary>
+		/// Moves the thread on when the character is accepted; otherwise ends it and clears
+		/// processed, as CharState does on a mismatch.
+		/// </summary>
+		protected void Advance(bool accepted, sbyte c, MachineThread currentThread)
+		{
+			if (accepted)
+			{
+				currentThread.SetNextState(_nextState);
+				_processed = true;
+			}
+			else
+			{
+				_machine.TerminateThread(currentThread);
+				_processed = false;
+			}
+		}
+
 	}
 
 	// The actual state machine
@@ -318,6 +336,13 @@ namespace Sage.Data.Pervasive
 			{
 				_matched = true;
 			}
+			else if (_nextState == null)
+			{
+				// A character past the end of the pattern: the thread cannot match.
+				_machine.TerminateThread(currentThread);
+				_processed = false;
+				return;
+			}
 			else
 			{
 				currentThread.SetNextState(_nextState);
@@ -327,6 +352,12 @@ namespace Sage.Data.Pervasive
 
 			base.MatchChar(c, currentThread);
 		}
+
+		public override void Reset()
+		{
+			base.Reset();
+			_matched = false;
+		}
 	}
 
 	// These are two special cases for [ they indicated a match on a set of characters or not
@@ -335,12 +366,66 @@ namespace Sage.Data.Pervasive
 	{
 		private CharacterSet _charset;
 		private int _length;
+
+		public unsafe void Initialize(sbyte* set, int length, Machine machine)
+		{
+			_machine = machine;
+			_length = length;
+			_charset = new CharacterSet(set, length);
+		}
+
+		public override void MatchChar(sbyte c, MachineThread currentThread)
+		{
+			Advance(_charset.Contains(c), c, currentThread);
+		}
 	}
 
 	class NotRangeState : GenericState
 	{
 		private CharacterSet _charset;
 		private int _length;
+
+		public unsafe void Initialize(sbyte* set, int length, Machine machine)
+		{
+			_machine = machine;
+			_length = length;
+			_charset = new CharacterSet(set, length);
+		}
+
+		public override void MatchChar(sbyte c, MachineThread currentThread)
+		{
+			Advance(!_charset.Contains(c), c, currentThread);
+		}
+	}
+
+	// The characters between a pair of brackets, where x-y stands for the characters from x to y;
+	// a '-' at either end stands for itself.
+	class CharacterSet
+	{
+		private bool[] _members = new bool[256];
+
+		public unsafe CharacterSet(sbyte* set, int length)
+		{
+			for (int i = 0; i < length; i++)
+			{
+				byte first = (byte)set[i];
+				byte last = first;
+				if (i + 2 < length && set[i + 1] == '-')
+				{
+					last = (byte)set[i + 2];
+					i += 2;
+				}
+				for (int member = first; member <= last; member++)
+				{
+					_members[member] = true;
+				}
+			}
+		}
+
+		public bool Contains(sbyte c)
+		{
+			return _members[(byte)c];
+		}
 	}
 
 

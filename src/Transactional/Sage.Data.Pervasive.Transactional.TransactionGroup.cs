@@ -1,5 +1,13 @@
 namespace Sage.Data.Pervasive.Transactional {
     public sealed class TransactionGroup {
+        // Makes a new transaction group in the engine.
+        public unsafe TransactionGroup() {
+            short number = 0;
+            short status = Module.CreateTransactionGroup(0, &number, false);
+            Module.hk(status, 0, false);
+            m_number = number;
+        }
+
         // Class properties
         public int Number {
             get {
@@ -13,7 +21,7 @@ namespace Sage.Data.Pervasive.Transactional {
                 short status = Module.tsio_remove_transaction_group((short) m_number, false);
 
                 // Check for error, ignoring bad status codes after that.
-                Module.HandleError(status, 0, false);
+                Module.hk(status, 0, false);
 
                 // Clean up in any case.
                 m_number = 0;

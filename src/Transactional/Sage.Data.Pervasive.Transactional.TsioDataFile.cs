@@ -69,12 +69,12 @@ namespace Sage.Data.Pervasive.Transactional {
                     m_data = null;
                     m_filename = string.Empty;
                     m_mode = CursorMode.Invalid;
-                    // m_tgn is not reset here, unlike in the Xio data file.
+                    m_tgn = -1;
                     m_fileNum = 0;
                 }
 
                 // Need the error checking, too
-                Module.HandleError(status, 0, false);
+                Module.hk(status, 0, false);
             }
         }
 

@@ -37,6 +37,22 @@ namespace Sage.Data.Pervasive.Transactional {
             }
         }
 
+        public unsafe void Open(string filename, CursorMode mode) {
+            xio_open_dict_def def;
+            Module.CopyToAnsiBuffer(filename, def.file_name, 259);
+            def.write_flag = Module.CursorModeToWriteFlag(mode);
+            def.lock_flag = Module.CursorModeToLockFlag(mode);
+            def.file_num = 0;
+
+            short status = Module.tsio_open_dictionary(&def);
+            Module.hk(status, 0, false);
+
+            m_filename = filename;
+            m_mode = mode;
+            m_fileNum = def.file_num;
+            m_dict = new TsioDictionary(m_fileNum);
+        }
+
         public void Close() {
             // Avoid duplicate calls
             if (m_fileNum != 0) {
@@ -52,7 +68,7 @@ namespace Sage.Data.Pervasive.Transactional {
                 }
 
                 // Need the error checking, too
-                Module.HandleError(status, 0, false);
+                Module.hk(status, 0, false);
             }
         }
 

@@ -30,11 +30,11 @@ namespace Sage.Data.Pervasive.Transactional {
         // Throws an exception if a major error is detected; returns true if a duplicate-key error
         // is detected; returns false otherwise.
         private bool HandleError(short status, short dupKey, bool throwExceptionOnInvalidKey) {
-            return Module.HandleError(status, dupKey, throwExceptionOnInvalidKey);
+            return Module.hk(status, dupKey, throwExceptionOnInvalidKey);
         }
 
         private bool HandleError(short status, bool throwExceptionOnInvalidKey) {
-            return Module.HandleError(status, 0, throwExceptionOnInvalidKey);
+            return Module.hk(status, 0, throwExceptionOnInvalidKey);
         }
 
         // Class properties
@@ -108,9 +108,8 @@ namespace Sage.Data.Pervasive.Transactional {
         }
 
         public bool FetchLast(int keyNum, bool doLock) {
-            // This calls the same native read as FetchPrevious, so the result is relative to the
-            // current cursor position.
-            short status = Module.tsio_rd_previous((short) m_fileNum, (short) m_recNum, (short) keyNum, (short) (doLock ? 1 : 0));
+            // Reads the last record by the key, wherever the cursor stands.
+            short status = Module.tsio_rd_last((short) m_fileNum, (short) m_recNum, (short) keyNum, (short) (doLock ? 1 : 0));
             return HandleError(status, true);
         }
 
@@ -171,6 +170,23 @@ namespace Sage.Data.Pervasive.Transactional {
         public void Delete() {
             int status = Module.tsio_del_record((short) m_fileNum, (short) m_recNum);
             HandleError((short) status, true);
+        }
+
+        // Reads one field of the record in the buffer.
+        public override unsafe void GetRawField(int fieldNumber, x_value_def* valueDef) {
+            short fieldType = 0;
+            short status = Module.tsio_get_field((short) m_fileNum, (short) m_recNum, (short) fieldNumber, valueDef, &fieldType);
+            HandleError(status, true);
+        }
+
+        // Adds a client-side filter, with its field's definition from the engine.
+        public unsafe void AddFilter(ValueFilter filter) {
+            xio_fld_def def;
+            short status = Module.tsio_get_fld_def((short) m_fileNum, (short) filter._fieldNumber, &def, 0);
+            HandleError(status, true);
+            ValueFilterInternal filterInternal = new ValueFilterInternal(filter);
+            filterInternal.SetFieldDefinition(new SimpleFieldDefinition(&def));
+            m_filterManager.AddFilter(filterInternal);
         }
 
         // Clears the server-side cursor-based filter

@@ -69,11 +69,11 @@ namespace Sage.Data.Pervasive.Transactional {
         public unsafe void Close() {
             // Avoid duplicate calls
             if (m_fileNum != 0) {
-                int status = Module.xio_close(DataFolder, (short) m_fileNum);
+                int status = Module.CloseFile(DataFolder, (short) m_fileNum);
 
                 // Only release the file number if we were successful in closing the file.  We'll
                 // allow unsuccessful close operations to be tried multiple times.
-                if (Module.IsSuccessful(status)) {
+                if (Module.IsNativeSuccess(status)) {
                     m_dict = null;
                     m_data = null;
                     m_filename = string.Empty;
@@ -83,7 +83,7 @@ namespace Sage.Data.Pervasive.Transactional {
                 }
 
                 // Need the error checking, too
-                Module.HandleXioError(status, 0, false);
+                Module.CheckStatus(status, 0, false);
             }
         }
 

@@ -47,14 +47,30 @@ namespace Sage.Data.Pervasive.Transactional {
             }
         }
 
+        public unsafe void Open(string filename, CursorMode mode) {
+            xio_open_dict_def def;
+            Module.CopyToAnsiBuffer(filename, def.file_name, 259);
+            def.write_flag = Module.CursorModeToWriteFlag(mode);
+            def.lock_flag = Module.CursorModeToLockFlag(mode);
+            def.file_num = 0;
+
+            int status = Module.OpenDictionary(DataFolder, &def);
+            Module.CheckStatus(status);
+
+            m_filename = filename;
+            m_mode = mode;
+            m_fileNum = def.file_num;
+            m_dict = new XioDictionary(m_df, m_fileNum);
+        }
+
         public unsafe void Close() {
             // Avoid duplicate calls
             if (m_fileNum != 0) {
-                int status = Module.xio_close(DataFolder, (short) m_fileNum);
+                int status = Module.CloseFile(DataFolder, (short) m_fileNum);
 
                 // Only release the file number if we were successful in closing the file.  We'll
                 // allow unsuccessful close operations to be tried multiple times.
-                if (Module.IsSuccessful(status)) {
+                if (Module.IsNativeSuccess(status)) {
                     m_dict = null;
                     m_filename = string.Empty;
                     m_mode = CursorMode.Invalid;
@@ -62,7 +78,7 @@ namespace Sage.Data.Pervasive.Transactional {
                 }
 
                 // Need the error checking, too
-                Module.HandleXioError(status, 0, false);
+                Module.CheckStatus(status, 0, false);
             }
         }
 

@@ -29,7 +29,7 @@ namespace Sage.Data.Pervasive.Transactional {
         // Throws an exception if a major error is detected; returns true if a duplicate-key error
         // is detected; returns false otherwise.
         private bool HandleError(int status) {
-            return Module.HandleXioError(status, 0, false);
+            return Module.CheckStatus(status, 0, false);
         }
 
         // Class properties
@@ -68,7 +68,7 @@ namespace Sage.Data.Pervasive.Transactional {
         public unsafe void ReleaseCurrent() {
             // Only a failing status matters here; the duplicate-key result of the error check is
             // discarded.
-            int status = Module.xio_free_header(DataFolder, (short) m_fileNum, (short) m_headNum);
+            int status = Module.FreeHeader(DataFolder, (short) m_fileNum, (short) m_headNum);
             HandleError(status);
         }
 
@@ -76,7 +76,7 @@ namespace Sage.Data.Pervasive.Transactional {
         public void Update() {
             // Unlike the other calls, the write takes no folder handle and relies on the header
             // read earlier by FetchCurrent.
-            int status = Module.xio_wr_header((short) m_fileNum, (short) m_headNum);
+            int status = Module.tsio_wr_header((short) m_fileNum, (short) m_headNum);
             HandleError(status);
         }
 

@@ -24,7 +24,7 @@ namespace Sage.Data.Pervasive.Transactional {
             if (m_con != null && m_df != null) {
                 // Cast to Int16 for the XIO call
                 short tgn = (short) m_con.TransactionGroup;
-                Module.HandleXioError(Module.xio_start_transaction(DataFolder, tgn), 0, false);
+                Module.CheckStatus(Module.StartTransaction(DataFolder, tgn), 0, false);
                 m_active = true;
             } else {
                 throw new ArgumentException();
@@ -55,7 +55,7 @@ namespace Sage.Data.Pervasive.Transactional {
             // The check and the commit both use the connection's current group, so changing the
             // group between start and commit aims the call at a different group.
             if (Module.tsio_is_in_transaction(tgn)) {
-                Module.HandleXioError(Module.xio_commit_transaction(DataFolder, tgn), 0, false);
+                Module.CheckStatus(Module.CommitTransaction(DataFolder, tgn), 0, false);
                 m_active = false;
             } else {
                 // The inactive flag is set before throwing, so a failed check still leaves the
@@ -70,7 +70,7 @@ namespace Sage.Data.Pervasive.Transactional {
             short tgn = (short) m_con.TransactionGroup;
 
             if (Module.tsio_is_in_transaction(tgn)) {
-                Module.HandleXioError(Module.xio_rollback_transaction(DataFolder, tgn), 0, false);
+                Module.CheckStatus(Module.RollbackTransaction(DataFolder, tgn), 0, false);
                 // Set only when the rollback status passes the check; a throw leaves the object
                 // marked active.
                 m_active = false;

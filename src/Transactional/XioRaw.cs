@@ -114,10 +114,10 @@ namespace Sage.Data.Pervasive.Transactional
 			// same number and must be scaled and then truncated again for a correct
 			// answer.
 			number1 = System.Math.Floor(number1*10000000.0)*.0000001;
-			// Both values are cast to int before subtracting, so only the whole-number parts
-			// decide the result. For example 2.9 and 2.1 give 0, which is equal.
-			int res = (int) number1 - (int) (System.Math.Floor(number2*10000000.0)*.0000001);
-			return InterpretResult(res);
+			// Both values are scaled alike and compared whole, so 2.9 and 2.1 differ while values
+			// that agree to seven decimal places are equal.
+			number2 = System.Math.Floor(number2*10000000.0)*.0000001;
+			return InterpretResult(number1.CompareTo(number2));
 		}
 
 		private unsafe bool CompareStrings(sbyte* string1, sbyte* string2) 

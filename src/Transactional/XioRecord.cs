@@ -46,12 +46,12 @@ namespace Sage.Data.Pervasive.Transactional
 
 		private bool HandleError(int status, short dupKey, bool throwExceptionOnInvalidKey)
 		{
-			return XioNative.HandleStatus(status, dupKey, throwExceptionOnInvalidKey);
+			return Module.CheckStatus(status, dupKey, throwExceptionOnInvalidKey);
 		}
 
 		private bool HandleError(int status, bool throwExceptionOnInvalidKey)
 		{
-			return XioNative.HandleStatus(status, (short)0, throwExceptionOnInvalidKey);
+			return Module.CheckStatus(status, (short)0, throwExceptionOnInvalidKey);
 		}
 
 		public int RecordNum
@@ -79,12 +79,12 @@ namespace Sage.Data.Pervasive.Transactional
 		{
 			int status;
 			short key = (short)keyNum;
-			status = XioNative.FetchNext(DataFolder, (short)m_fileNum, (short)m_recNum, key, doLock);
+			status = Module.ReadNext(DataFolder, (short)m_fileNum, (short)m_recNum, key, doLock);
 			if (m_filterManager.InUse())
 			{
 				while (!m_filterManager.EvaluateRecord(this))
 				{
-					status = XioNative.FetchNext(DataFolder, (short)m_fileNum, (short)m_recNum, key, doLock);
+					status = Module.ReadNext(DataFolder, (short)m_fileNum, (short)m_recNum, key, doLock);
 					if (status != 0)
 					{
 						break;
@@ -98,12 +98,12 @@ namespace Sage.Data.Pervasive.Transactional
 		{
 			int status;
 			short key = (short)keyNum;
-			status = XioNative.FetchPrevious(DataFolder, (short)m_fileNum, (short)m_recNum, key, doLock);
+			status = Module.ReadPrevious(DataFolder, (short)m_fileNum, (short)m_recNum, key, doLock);
 			if (m_filterManager.InUse())
 			{
 				while (!m_filterManager.EvaluateRecord(this))
 				{
-					status = XioNative.FetchPrevious(DataFolder, (short)m_fileNum, (short)m_recNum, key, doLock);
+					status = Module.ReadPrevious(DataFolder, (short)m_fileNum, (short)m_recNum, key, doLock);
 					if (status != 0)
 					{
 						break;
@@ -115,13 +115,13 @@ namespace Sage.Data.Pervasive.Transactional
 
 		public unsafe bool FetchFirst(int keyNum, bool doLock)
 		{
-			int status = XioNative.FetchFirst(DataFolder, (short)m_fileNum, (short)m_recNum, (short)keyNum, doLock);
+			int status = Module.ReadFirst(DataFolder, (short)m_fileNum, (short)m_recNum, (short)keyNum, doLock);
 			return HandleError(status, true);
 		}
 
 		public unsafe bool FetchLast(int keyNum, bool doLock)
 		{
-			int status = XioNative.FetchLast(DataFolder, (short)m_fileNum, (short)m_recNum, (short)keyNum, doLock);
+			int status = Module.ReadLast(DataFolder, (short)m_fileNum, (short)m_recNum, (short)keyNum, doLock);
 			return HandleError(status, true);
 		}
 
@@ -130,43 +130,43 @@ namespace Sage.Data.Pervasive.Transactional
 		/// </summary>
 		public unsafe bool FetchEQ(int keyNum, bool doLock)
 		{
-			int status = XioNative.FetchEqual(DataFolder, (short)m_fileNum, (short)m_recNum, (short)keyNum, doLock);
+			int status = Module.ReadRecord(DataFolder, (short)m_fileNum, (short)m_recNum, (short)keyNum, doLock);
 			return HandleError(status, false);
 		}
 
 		public unsafe bool FetchCurrent(int keyNum, bool doLock)
 		{
-			int status = XioNative.FetchCurrent(DataFolder, (short)m_fileNum, (short)m_recNum, (short)keyNum, doLock);
+			int status = Module.ReadCurrent(DataFolder, (short)m_fileNum, (short)m_recNum, (short)keyNum, doLock);
 			return HandleError(status, true);
 		}
 
 		public unsafe bool FetchGT(int keyNum, bool doLock)
 		{
-			int status = XioNative.FetchGreater(DataFolder, (short)m_fileNum, (short)m_recNum, (short)keyNum, doLock);
+			int status = Module.ReadGreater(DataFolder, (short)m_fileNum, (short)m_recNum, (short)keyNum, doLock);
 			return HandleError(status, true);
 		}
 
 		public unsafe bool FetchGE(int keyNum, bool doLock)
 		{
-			int status = XioNative.FetchGreaterOrEqual(DataFolder, (short)m_fileNum, (short)m_recNum, (short)keyNum, doLock);
+			int status = Module.ReadGreaterOrEqual(DataFolder, (short)m_fileNum, (short)m_recNum, (short)keyNum, doLock);
 			return HandleError(status, true);
 		}
 
 		public unsafe bool FetchDefaults()
 		{
-			int status = XioNative.FetchDefaults(DataFolder, (short)m_fileNum, (short)m_recNum);
+			int status = Module.InitRecord(DataFolder, (short)m_fileNum, (short)m_recNum);
 			return HandleError(status, true);
 		}
 
 		public unsafe bool LockRecord()
 		{
-			int status = XioNative.LockRecord(DataFolder, (short)m_fileNum, (short)m_recNum);
+			int status = Module.LockRecord(DataFolder, (short)m_fileNum, (short)m_recNum);
 			return HandleError(status, true);
 		}
 
 		public unsafe bool UnlockAllRecords()
 		{
-			int status = XioNative.UnlockAllRecords(DataFolder, (short)m_fileNum, (short)m_recNum);
+			int status = Module.UnlockRecord(DataFolder, (short)m_fileNum, (short)m_recNum);
 			return HandleError(status, true);
 		}
 
@@ -175,19 +175,38 @@ namespace Sage.Data.Pervasive.Transactional
 		/// </summary>
 		public unsafe void Clear()
 		{
-			int status = XioNative.FetchDefaults(DataFolder, (short)m_fileNum, (short)m_recNum);
+			int status = Module.InitRecord(DataFolder, (short)m_fileNum, (short)m_recNum);
 			HandleError(status, true);
 		}
 
 		public unsafe void Delete()
 		{
-			int status = XioNative.DeleteRecord(DataFolder, (short)m_fileNum, (short)m_recNum);
+			int status = Module.DeleteRecord(DataFolder, (short)m_fileNum, (short)m_recNum);
 			HandleError(status, true);
+		}
+
+		// Reads one field of the record in the buffer.
+		public override unsafe void GetRawField(int fieldNumber, x_value_def* valueDef)
+		{
+			short fieldType = 0;
+			int status = Module.GetField(DataFolder, (short)m_fileNum, (short)m_recNum, (short)fieldNumber, valueDef, &fieldType);
+			HandleError(status, true);
+		}
+
+		// Adds a client-side filter, with its field's definition from the engine.
+		public unsafe void AddFilter(ValueFilter filter)
+		{
+			xio_fld_def def;
+			int status = Module.GetFieldDef(DataFolder, (short)m_fileNum, (short)filter._fieldNumber, &def, false);
+			HandleError(status, true);
+			ValueFilterInternal filterInternal = new ValueFilterInternal(filter);
+			filterInternal.SetFieldDefinition(new SimpleFieldDefinition(&def));
+			m_filterManager.AddFilter(filterInternal);
 		}
 
 		public unsafe void ClearFilter()
 		{
-			XioNative.ClearFilter(DataFolder, (short)m_fileNum, (short)m_recNum);
+			Module.ClearFilter(DataFolder, (short)m_fileNum, (short)m_recNum);
 			if (m_filterManager != null)
 			{
 				m_filterManager.ClearFilter();
@@ -217,14 +236,14 @@ namespace Sage.Data.Pervasive.Transactional
 				{
 					short status;
 					int authNumber = (int)list[index];
-					status = (short)XioNative.SetRowLevelSecurity(DataFolder, (short)m_fileNum, (short)authNumber, policy);
+					status = (short)Module.SetRecordOption(DataFolder, (short)m_fileNum, (short)authNumber, policy != 0);
 					HandleError(status, true);
 				}
 			}
 			else
 			{
 				// The status of the file-wide call is not checked.
-				XioNative.SetFileRowLevelSecurity(DataFolder, (short)m_fileNum, policy);
+				Module.SetFileOption(DataFolder, (short)m_fileNum, policy);
 			}
 		}
 	}

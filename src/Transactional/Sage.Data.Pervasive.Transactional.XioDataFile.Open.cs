@@ -1,0 +1,27 @@
+using tsDataInterfaces;
+
+namespace Sage.Data.Pervasive.Transactional {
+    public sealed partial class XioDataFile {
+        // Opens the file of the folder's session in the given transaction group; the engine hands
+        // back its file number.
+        public unsafe void Open(string filename, int tgn, CursorMode mode, bool standardLookup) {
+            xio_open_def def;
+            Module.CopyToAnsiBuffer(filename, def.file_name, 259);
+            def.write_flag = Module.CursorModeToWriteFlag(mode);
+            def.lock_flag = Module.CursorModeToLockFlag(mode);
+            def.trans_group = (short) tgn;
+            def.standard_lookup = (short) (standardLookup ? 1 : 0);
+            def.file_num = 0;
+
+            int status = Module.OpenFile(DataFolder, &def);
+            Module.CheckStatus(status);
+
+            m_filename = filename;
+            m_mode = mode;
+            m_tgn = tgn;
+            m_fileNum = def.file_num;
+            m_dict = new XioDictionary(m_df, m_fileNum, standardLookup);
+            m_data = new XioData(m_df, m_fileNum, m_dict);
+        }
+    }
+}
