@@ -299,7 +299,8 @@ static int compare_order(const void *a, const void *b) {
 }
 
 static int matches(table_t *t, cursor_t *c, int key, int op, int row) {
-    int cmp = compare_values(t->types[key], &t->rows[row].values[key], &c->buffer[key]);
+    int cmp = op == R_EQ || op == R_GT || op == R_GE
+        ? compare_values(t->types[key], &t->rows[row].values[key], &c->buffer[key]) : 0;
     switch (op) {
     case R_NEXT:
         return c->current == NO_ONE || compare_rows(row, c->current) > 0;
