@@ -475,9 +475,9 @@ namespace Sage.Data.Pervasive
 							{
 								csNotRangeState = new NotRangeState();
 								int nStart = (int)nNext;
-								// Scans forward to the closing ']'. The characters between the
-								// brackets form the set.
-								while(pattern[nCount] != ']')
+								// Scans forward to the closing ']', or to the end of an unclosed
+								// pattern. The characters between form the set.
+								while(pattern[nCount] != ']' && pattern[nCount] != 0)
 								{
 									nCount++;
 								}
@@ -488,7 +488,7 @@ namespace Sage.Data.Pervasive
 							{
 								csRangeState = new RangeState();
 								int nPatternItem = (int)nCount;
-								while(pattern[nCount] != ']')
+								while(pattern[nCount] != ']' && pattern[nCount] != 0)
 								{
 									nCount++;
 								}
@@ -546,6 +546,10 @@ namespace Sage.Data.Pervasive
 				prevState = currentState;
 			}
 
+			// An empty pattern builds no machine, and SQLRegex then matches nothing.
+			if (currentState == null)
+				return null;
+
 			// set the last state to acceptable
 			currentState.SetAcceptable(true);
 
@@ -570,7 +574,7 @@ namespace Sage.Data.Pervasive
             MachineBuilder machineBuilder = new MachineBuilder();
 			_machine = machineBuilder.CreateMachine(pattern);
 
-			_simplePattern = DetermineSimplePattern();
+			_simplePattern = _machine != null && DetermineSimplePattern(NativeMethods.strlen(pattern));
 		}
 		
 		public unsafe bool Match(sbyte* text)
@@ -588,11 +592,13 @@ namespace Sage.Data.Pervasive
 		}
 
 		// Looks to determine if the match string is the simple string to speed up matching process
-		private bool DetermineSimplePattern()
+		private bool DetermineSimplePattern(uint patternLength)
 		{
 			// A pattern is simple only in the form "%text%": a leading %, literal characters in
 			// between, and a trailing %. For example "%abc%" is simple, but "%a_c%" and "abc%" are
-			// not. Such patterns are answered with a substring search.
+			// not. Such patterns are answered with a substring search of the pattern's own text, so
+			// an escape such as "%%", two characters for one state, leaves a pattern not simple.
+			uint states = 1;
 			bool simplePattern = (_machine.StartState().GetType() == typeof(ManyAnyState));
 			GenericState state = _machine.StartState().NextState();
 			while (state != null)
@@ -607,9 +613,10 @@ namespace Sage.Data.Pervasive
                 }
 
 				state = state.NextState();
+				states++;
 			}
 
-			return simplePattern;
+			return simplePattern && states == patternLength;
 		}
 	}
 }

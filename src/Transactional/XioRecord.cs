@@ -242,8 +242,7 @@ namespace Sage.Data.Pervasive.Transactional
 			}
 			else
 			{
-				// The status of the file-wide call is not checked.
-				Module.SetFileOption(DataFolder, (short)m_fileNum, policy);
+				HandleError(Module.SetFileOption(DataFolder, (short)m_fileNum, policy), true);
 			}
 		}
 	}

@@ -49,9 +49,20 @@ namespace BackEnd.Tests
         [InlineData("[-x]", "-", true)]
         [InlineData("[[a", "[a", true)]
         [InlineData("100%%", "100%", true)]
+        [InlineData("", "a", false)]
         public void MatchesLikePatterns(string pattern, string text, bool expected)
         {
             Assert.Equal(expected, Like(Pattern(pattern), text));
+        }
+
+        [Fact]
+        public unsafe void AnUnclosedBracketEndsWithThePattern()
+        {
+            // The bytes after the terminator are not part of the pattern.
+            fixed (byte* pattern = new byte[] { (byte) 'a', (byte) '[', (byte) '^', (byte) 'b', 0, (byte) 'c', (byte) ']', 0 })
+            {
+                Assert.True(Like(new SQLRegex((sbyte*) pattern), "ac"));
+            }
         }
 
         [Fact]
@@ -138,6 +149,13 @@ namespace BackEnd.Tests
             Assert.Equal("Clark", Read(Filter(0, FilterCompareOperator.LIKE, "%ar%"))[0]);
             Assert.Equal("Adams Baker Davis", Read(Filter(0, FilterCompareOperator.NOTLIKE, "%ar%"))[0]);
             Assert.Equal("Adams Clark Davis", Read(Filter(0, FilterCompareOperator.NOTLIKE, "%er"))[0]);
+
+            // An escaped % inside %text% is searched for as one %.
+            TsioDataFile file = Data.OpenTsio(Data.Write("NAME:0", "5%", "50"));
+            IVirtualRecord record = file.Data.GetRecord(0);
+            record.AddFilter(Filter(0, FilterCompareOperator.LIKE, "%5%%%"));
+            Assert.Equal("5%", Data.Names(record, () => record.FetchNext(0, false)));
+            file.Close();
         }
 
         [Fact]

@@ -143,6 +143,8 @@ namespace BackEnd.Tests
 
             TSMarshalDataException error = Assert.Throws<TSMarshalDataException>(() => record.EnableRLS(new ArrayList { 1 }));
             Assert.Equal(tsErrorCodes.FILE_NOT_OPEN, error.GetErrorCode());
+            error = Assert.Throws<TSMarshalDataException>(() => record.DisableRLS(null));
+            Assert.Equal(tsErrorCodes.FILE_NOT_OPEN, error.GetErrorCode());
         }
 
         [Fact]
