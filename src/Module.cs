@@ -10,7 +10,8 @@ internal partial class Module {
   /// <summary>
   /// The entry points below are bound as unmanaged methods. PreserveSig returns each native status
   /// as a plain value, so failures are reported only through that value and must be passed to
-  /// CheckStatus or hk. SuppressUnmanagedCodeSecurity skips the security stack walk on every call.
+  /// CheckStatus or CheckTsioStatus. SuppressUnmanagedCodeSecurity skips the security stack walk on
+  /// every call.
   /// </summary>
   [DllImport(EngineLibrary), System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public unsafe static extern sbyte* strncpy(sbyte* p0, sbyte* p1, uint p2);
@@ -603,9 +604,9 @@ internal partial class Module {
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-  public static bool hk(int status) {
+  public static bool CheckTsioStatus(int status) {
     // Same defaults as the single-argument CheckStatus: dupKey 0 and no throw on invalid key.
-    return hk(status, (short)0, false);
+    return CheckTsioStatus(status, (short)0, false);
   }
 
   /// <summary>
@@ -1156,9 +1157,9 @@ internal partial class Module {
     sortFlag = *(short*)(((sbyte*)fldDef) + 128);
     buffer.SortFlag = sortFlag;
     System.Type dataType;
-    // DataType is derived by ht from the whole native definition, so it depends on values that are
-    // already set in fldDef, not on the buffer filled above.
-    dataType = ht(fldDef);
+    // DataType is derived by GetFieldDataType from the whole native definition, so it depends on
+    // values that are already set in fldDef, not on the buffer filled above.
+    dataType = GetFieldDataType(fldDef);
     buffer.DataType = dataType;
   }
 
@@ -1281,10 +1282,11 @@ internal partial class Module {
   public unsafe static bool CheckStatus(int status, short dupKey, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool throwExceptionOnInvalidKey) {
     // Status codes split into three bands. Zero is the only value answered here with true. The
     // values -99 and -98 throw a DataException that carries the engine's last error text. Every
-    // other value, positive, from -97 to -1, or below -99, goes to hv together with dupKey and the
-    // invalid-key switch. For example, -98 passes the first test because -98 >= -99, fails the
-    // second because -98 > -98 is false, and so throws. -97 passes both tests, is not zero, and
-    // falls through to hv. -100 fails the first test and also reaches hv.
+    // other value, positive, from -97 to -1, or below -99, goes to InterpretStatus together with
+    // dupKey and the invalid-key switch. For example, -98 passes the first test because -98 >= -99,
+    // fails the second because -98 > -98 is false, and so throws. -97 passes both tests, is not
+    // zero, and falls through to InterpretStatus. -100 fails the first test and also reaches
+    // InterpretStatus.
     if (status >= -99) {
       if (status > -98) {
         if (status == 0) {
@@ -1306,8 +1308,8 @@ internal partial class Module {
     }
     bool result;
     // Nonzero statuses outside the -99/-98 band are never judged here. Whether they count as
-    // success, failure or an exception is decided entirely by hv.
-    result = hv(status, dupKey, throwExceptionOnInvalidKey);
+    // success, failure or an exception is decided entirely by InterpretStatus.
+    result = InterpretStatus(status, dupKey, throwExceptionOnInvalidKey);
     return result;
   }
 
@@ -1316,7 +1318,7 @@ internal partial class Module {
   /// tsio_get_abort_code.
   /// </summary>
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-  public unsafe static bool hk(int status, short dupKey, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool throwExceptionOnInvalidKey) {
+  public unsafe static bool CheckTsioStatus(int status, short dupKey, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool throwExceptionOnInvalidKey) {
     if (status == 0)
       return true;
     if (status == -99 || status == -98) {
@@ -1325,16 +1327,16 @@ internal partial class Module {
       tsio_get_abort_code(abortText);
       throw new DataException(string.Format("The data engine failed. {0}", new string(abortText)));
     }
-    return hv(status, dupKey, throwExceptionOnInvalidKey);
+    return InterpretStatus(status, dupKey, throwExceptionOnInvalidKey);
   }
 
   /// <summary>
-  /// Judges every nonzero status that CheckStatus and hk hand on: end-of-file gives false, an
-  /// invalid key throws only when asked to and gives false otherwise, any other status throws
-  /// with its error code.
+  /// Judges every nonzero status that CheckStatus and CheckTsioStatus hand on: end-of-file gives
+  /// false, an invalid key throws only when asked to and gives false otherwise, any other status
+  /// throws with its error code.
   /// </summary>
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-  public static bool hv(int status, short dupKey, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool throwExceptionOnInvalidKey) {
+  public static bool InterpretStatus(int status, short dupKey, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool throwExceptionOnInvalidKey) {
     tsDataInterfaces.tsErrorCodes code = tsDataInterfaces.tsErrorCodes.UNKNOWN;
     if (Enum.IsDefined(typeof(tsDataInterfaces.tsErrorCodes), status))
       code = (tsDataInterfaces.tsErrorCodes)status;
@@ -1348,7 +1350,7 @@ internal partial class Module {
   /// <summary>
   /// The managed type that GetFieldValue returns for a field of this definition.
   /// </summary>
-  public unsafe static System.Type ht(xio_fld_def* fldDef) {
+  public unsafe static System.Type GetFieldDataType(xio_fld_def* fldDef) {
     switch (fldDef->field_type) {
     case 0:
     case 5:
@@ -1408,9 +1410,9 @@ internal partial class Module {
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-  public static bool hk(int status, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool throwExceptionOnInvalidKey) {
+  public static bool CheckTsioStatus(int status, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool throwExceptionOnInvalidKey) {
     // Forwards with dupKey fixed at 0.
-    return hk(status, (short)0, throwExceptionOnInvalidKey);
+    return CheckTsioStatus(status, (short)0, throwExceptionOnInvalidKey);
   }
 
   /// <summary>

@@ -4,7 +4,7 @@ namespace Sage.Data.Pervasive.Transactional {
         public unsafe TransactionGroup() {
             short number = 0;
             short status = Module.CreateTransactionGroup(0, &number, false);
-            Module.hk(status, 0, false);
+            Module.CheckTsioStatus(status, 0, false);
             m_number = number;
         }
 
@@ -21,7 +21,7 @@ namespace Sage.Data.Pervasive.Transactional {
                 short status = Module.tsio_remove_transaction_group((short) m_number, false);
 
                 // Check for error, ignoring bad status codes after that.
-                Module.hk(status, 0, false);
+                Module.CheckTsioStatus(status, 0, false);
 
                 // Clean up in any case.
                 m_number = 0;

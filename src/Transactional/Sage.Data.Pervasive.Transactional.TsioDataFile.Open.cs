@@ -13,7 +13,7 @@ namespace Sage.Data.Pervasive.Transactional {
             def.file_num = 0;
 
             short status = Module.tsio_open_file(&def);
-            Module.hk(status, 0, false);
+            Module.CheckTsioStatus(status, 0, false);
 
             m_filename = filename;
             m_mode = mode;

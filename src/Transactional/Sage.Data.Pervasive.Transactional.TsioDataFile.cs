@@ -74,7 +74,7 @@ namespace Sage.Data.Pervasive.Transactional {
                 }
 
                 // Need the error checking, too
-                Module.hk(status, 0, false);
+                Module.CheckTsioStatus(status, 0, false);
             }
         }
 

@@ -45,7 +45,7 @@ namespace Sage.Data.Pervasive.Transactional {
             def.file_num = 0;
 
             short status = Module.tsio_open_dictionary(&def);
-            Module.hk(status, 0, false);
+            Module.CheckTsioStatus(status, 0, false);
 
             m_filename = filename;
             m_mode = mode;
@@ -68,7 +68,7 @@ namespace Sage.Data.Pervasive.Transactional {
                 }
 
                 // Need the error checking, too
-                Module.hk(status, 0, false);
+                Module.CheckTsioStatus(status, 0, false);
             }
         }
 

@@ -28,7 +28,7 @@ namespace Sage.Data.Pervasive.Transactional {
         // Throws an exception if a major error is detected; returns true if a duplicate-key error
         // is detected; returns false otherwise.
         private bool HandleError(short status) {
-            return Module.hk(status, 0, false);
+            return Module.CheckTsioStatus(status, 0, false);
         }
 
         // Class properties

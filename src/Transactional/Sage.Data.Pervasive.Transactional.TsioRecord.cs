@@ -30,11 +30,11 @@ namespace Sage.Data.Pervasive.Transactional {
         // Throws an exception if a major error is detected; returns true if a duplicate-key error
         // is detected; returns false otherwise.
         private bool HandleError(short status, short dupKey, bool throwExceptionOnInvalidKey) {
-            return Module.hk(status, dupKey, throwExceptionOnInvalidKey);
+            return Module.CheckTsioStatus(status, dupKey, throwExceptionOnInvalidKey);
         }
 
         private bool HandleError(short status, bool throwExceptionOnInvalidKey) {
-            return Module.hk(status, 0, throwExceptionOnInvalidKey);
+            return Module.CheckTsioStatus(status, 0, throwExceptionOnInvalidKey);
         }
 
         // Class properties

@@ -24,7 +24,7 @@ namespace Sage.Data.Pervasive.Transactional {
             // Passes false and the group narrowed to short; if the start fails the check throws,
             // so no object is returned.
             short status = Module.tsio_start_transaction(false, tgn);
-            Module.hk(status, 0, false);
+            Module.CheckTsioStatus(status, 0, false);
             m_active = true;
         }
 
@@ -47,7 +47,7 @@ namespace Sage.Data.Pervasive.Transactional {
             // InvalidOperationException after marking the object inactive.
             if (Module.tsio_is_in_transaction(tgn)) {
                 short status = Module.tsio_commit_transaction(false, tgn);
-                Module.hk(status, 0, false);
+                Module.CheckTsioStatus(status, 0, false);
                 m_active = false;
             } else {
                 m_active = false;
@@ -62,7 +62,7 @@ namespace Sage.Data.Pervasive.Transactional {
             // exception is thrown.
             if (Module.tsio_is_in_transaction(tgn)) {
                 short status = Module.tsio_rollback_transaction(false, tgn);
-                Module.hk(status, 0, false);
+                Module.CheckTsioStatus(status, 0, false);
                 m_active = false;
             } else {
                 m_active = false;

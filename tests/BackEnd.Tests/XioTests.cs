@@ -155,7 +155,7 @@ namespace BackEnd.Tests
             DataException failure = Assert.Throws<DataException>(() => Open(bad));
             Assert.Contains("field 1 is not name:type", failure.Message);
 
-            // Any other nonzero status goes to hv.
+            // Any other nonzero status goes to InterpretStatus.
             Assert.True(Module.CheckStatus(0));
             Assert.False(Module.CheckStatus((int) tsErrorCodes.END_OF_FILE));
             Assert.Equal(tsErrorCodes.UNKNOWN, Assert.Throws<TSMarshalDataException>(() => Module.CheckStatus(-97)).GetErrorCode());
