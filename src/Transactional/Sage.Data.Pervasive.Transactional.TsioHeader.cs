@@ -7,12 +7,9 @@ namespace Sage.Data.Pervasive.Transactional {
     /// and header number.
     /// </summary>
     public sealed class TsioHeader : IVirtualHeader {
-        /// <summary>
-        /// The second argument is stored as the header number despite its parameter name.
-        /// </summary>
-        public TsioHeader(int fileNum, int recNum, IVirtualDictionary dict) {
+        public TsioHeader(int fileNum, int headNum, IVirtualDictionary dict) {
             m_fileNum = fileNum;
-            m_headNum = recNum;
+            m_headNum = headNum;
             m_dict = dict;
         }
 
