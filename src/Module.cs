@@ -558,37 +558,29 @@ internal partial class Module {
   /// extra byte is required because position len is always written.
   /// </summary>
   public unsafe static void CopyToAnsiBuffer(string s, sbyte* sz, int len) {
-    sbyte* chars = null;
-    IntPtr handle;
-    handle = Marshal.StringToHGlobalAnsi(s);
-    chars = (sbyte*)handle.ToPointer();
+    IntPtr handle = Marshal.StringToHGlobalAnsi(s);
+    sbyte* chars = (sbyte*)handle.ToPointer();
     // strncpy does not add a terminator when the source is len characters or longer, so the next
     // line terminates the buffer explicitly. For example, with len = 4 and "ABCDEF", the buffer
     // ends up holding "ABCD" followed by a zero byte.
     strncpy(sz, chars, (uint)len);
-    sz[len] = (sbyte)0;
-    IntPtr allocated = new IntPtr(chars);
+    sz[len] = 0;
     // The temporary ANSI copy is released only after strncpy has finished reading from it. Freeing
     // it earlier would leave strncpy reading released memory.
-    Marshal.FreeHGlobal(allocated);
+    Marshal.FreeHGlobal(handle);
   }
 
   [System.Runtime.CompilerServices.SpecialName()]
   public unsafe static MarshalString* ConstructMarshalString(MarshalString* c, string s) {
-    System.IntPtr handle;
-    IntPtr pointer;
-    handle = Marshal.StringToHGlobalAnsi(s);
-    pointer = handle;
-    *(int*)c = (int)pointer.ToPointer();
+    IntPtr handle = Marshal.StringToHGlobalAnsi(s);
+    *(int*)c = (int)handle.ToPointer();
     return c;
   }
 
   public unsafe static void DestructMarshalString(MarshalString* c) {
-    IntPtr handle;
     // The handle is rebuilt from the same four bytes written by ConstructMarshalString. After this
     // call, any pointer obtained from GetMarshalStringValue must not be used.
-    handle = new IntPtr(*(int*)c);
-    Marshal.FreeHGlobal(handle);
+    Marshal.FreeHGlobal(new IntPtr(*(int*)c));
   }
 
   public unsafe static sbyte* GetMarshalStringValue(MarshalString* c) {
@@ -600,13 +592,13 @@ internal partial class Module {
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
   public static bool CheckStatus(int status) {
     // Uses dupKey 0 and does not throw for invalid keys.
-    return CheckStatus(status, (short)0, false);
+    return CheckStatus(status, 0, false);
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
   public static bool CheckTsioStatus(int status) {
     // Same defaults as the single-argument CheckStatus: dupKey 0 and no throw on invalid key.
-    return CheckTsioStatus(status, (short)0, false);
+    return CheckTsioStatus(status, 0, false);
   }
 
   /// <summary>
@@ -1290,27 +1282,18 @@ internal partial class Module {
     if (status >= -99) {
       if (status > -98) {
         if (status == 0) {
-          bool succeeded;
-          succeeded = true;
-          return succeeded;
+          return true;
         }
       } else {
-        DataException error;
-        string errorText;
         // The error text is fetched from the engine at throw time. Any engine call made between
         // the failing call and this check could replace the text that ends up in the message.
-        errorText = new string(GetLastErrorText());
-        string message;
-        message = string.Format("Exception caught by Solvinor.Net Data Accessor. {0}", errorText);
-        error = new DataException(message);
-        throw error;
+        string errorText = new string(GetLastErrorText());
+        throw new DataException(string.Format("Exception caught by Solvinor.Net Data Accessor. {0}", errorText));
       }
     }
-    bool result;
     // Nonzero statuses outside the -99/-98 band are never judged here. Whether they count as
     // success, failure or an exception is decided entirely by InterpretStatus.
-    result = InterpretStatus(status, dupKey, throwExceptionOnInvalidKey);
-    return result;
+    return InterpretStatus(status, dupKey, throwExceptionOnInvalidKey);
   }
 
   /// <summary>
@@ -1399,20 +1382,20 @@ internal partial class Module {
     // kept in place, so it is either 0 or 2 and never 1. For example, mode 2 gives 2, mode 6 gives
     // 1, mode 4 gives 1, and modes 0 and 1 give 0.
     if (((int)mode & 4) != 0)
-      return (ushort)1;
+      return 1;
     return (ushort)((int)mode & 2);
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
   public static bool CheckStatus(int status, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool throwExceptionOnInvalidKey) {
     // Same check as the three-argument form, with dupKey fixed at 0.
-    return CheckStatus(status, (short)0, throwExceptionOnInvalidKey);
+    return CheckStatus(status, 0, throwExceptionOnInvalidKey);
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
   public static bool CheckTsioStatus(int status, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool throwExceptionOnInvalidKey) {
     // Forwards with dupKey fixed at 0.
-    return CheckTsioStatus(status, (short)0, throwExceptionOnInvalidKey);
+    return CheckTsioStatus(status, 0, throwExceptionOnInvalidKey);
   }
 
   /// <summary>

@@ -51,7 +51,7 @@ namespace Sage.Data.Pervasive.Transactional
 
 		private bool HandleError(int status, bool throwExceptionOnInvalidKey)
 		{
-			return Module.CheckStatus(status, (short)0, throwExceptionOnInvalidKey);
+			return Module.CheckStatus(status, 0, throwExceptionOnInvalidKey);
 		}
 
 		public int RecordNum
