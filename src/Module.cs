@@ -1409,26 +1409,20 @@ internal partial class Module {
     switch (field.type) {
     case 0:
       if (field.text != 0) {
-        string text;
         // Text-style alpha fields keep a pointer to their characters at offset 82 rather than
         // holding the characters inline. The pointer is read as a 32-bit int, so this layout
         // relies on 32-bit pointers.
-        text = new string((sbyte*)*(int*)(((sbyte*)value) + 82));
-        return text;
+        return new string((sbyte*)*(int*)(((sbyte*)value) + 82));
       }
-      string alpha;
       // Plain alpha values start at offset 0 of the value and are read up to the first zero byte.
-      alpha = new string((sbyte*)value);
-      return alpha;
+      return new string((sbyte*)value);
     case 1:
       if (field.@decimal != 0) {
-        double scaled;
         // A numeric field with decimal places is stored as a whole number in the double at offset
         // 86 and is scaled down here. For example, decimal = 2 and a stored value of 12345 give
         // 123.45. This branch runs before the sign and width checks, so any field with decimals
         // always comes back as a double, whatever its byte width or sign.
-        scaled = Math.Pow(10, -field.@decimal) * *(double*)(((sbyte*)value) + 86);
-        return scaled;
+        return Math.Pow(10, -field.@decimal) * *(double*)(((sbyte*)value) + 86);
       }
       // Signed whole numbers are narrowed by byte width. Widths 3 and 4 both become int, and any
       // width other than 1 to 4 keeps the raw double. The cast through int truncates toward zero,
@@ -1436,21 +1430,17 @@ internal partial class Module {
       if (field.sgned != 0) {
         switch (field.bytes) {
         case 1:
-          sbyte signedByte;
           // The conversion to sbyte is unchecked, so a stored value outside -128..127 wraps. For
           // example, 200 becomes -56.
-          signedByte = (sbyte)(int)(*(double*)(((sbyte*)value) + 86));
-          return signedByte;
+          return (sbyte)(int)(*(double*)(((sbyte*)value) + 86));
         case 2:
-          short signedShort;
           // The conversion to short is likewise unchecked, so 40000 becomes -25536.
-          signedShort = (short)(int)(*(double*)(((sbyte*)value) + 86));
-          return signedShort;
+          return (short)(int)(*(double*)(((sbyte*)value) + 86));
         case 3:
         case 4:
-          return (object)(int)(*(double*)(((sbyte*)value) + 86));
+          return (int)(*(double*)(((sbyte*)value) + 86));
         default:
-          return (object)(*(double*)(((sbyte*)value) + 86));
+          return *(double*)(((sbyte*)value) + 86);
         }
       }
       // Unsigned fields are masked to their byte width instead of being checked. For example, a
@@ -1459,18 +1449,14 @@ internal partial class Module {
       // the stored value is not negative.
       switch (field.bytes) {
       case 1:
-        byte unsignedByte;
-        unsignedByte = (byte)(((uint)(*(double*)(((sbyte*)value) + 86))) & 255u);
-        return unsignedByte;
+        return (byte)(((uint)(*(double*)(((sbyte*)value) + 86))) & 255u);
       case 2:
-        ushort unsignedShort;
-        unsignedShort = (ushort)(((uint)(*(double*)(((sbyte*)value) + 86))) & 65535u);
-        return unsignedShort;
+        return (ushort)(((uint)(*(double*)(((sbyte*)value) + 86))) & 65535u);
       case 3:
       case 4:
-        return (object)(uint)(*(double*)(((sbyte*)value) + 86));
+        return (uint)(*(double*)(((sbyte*)value) + 86));
       default:
-        return (object)(*(double*)(((sbyte*)value) + 86));
+        return *(double*)(((sbyte*)value) + 86);
       }
     case 2:
       sbyte logical;
@@ -1484,61 +1470,48 @@ internal partial class Module {
       // date with only some parts zero goes on to the DateTime constructor and throws there unless
       // the February rule below catches it.
       if (*(short*)(((sbyte*)value) + 100) == 0 && *(short*)(((sbyte*)value) + 96) == 0 && *(short*)(((sbyte*)value) + 98) == 0)
-        return global::System.DBNull.Value;
+        return DBNull.Value;
       if (field.month_year != 0) {
         *(short*)(((sbyte*)value) + 98) = 1;
       }
       try {
-        System.DateTime date;
         // The year, month and day are read as shorts at offsets 100, 96 and 98, in that order, and
         // passed to the constructor. Swapping any offset would silently produce a different valid
         // date or throw for an invalid one.
-        date = new System.DateTime(*(short*)(((sbyte*)value) + 100), *(short*)(((sbyte*)value) + 96), *(short*)(((sbyte*)value) + 98));
-        return date;
+        return new DateTime(*(short*)(((sbyte*)value) + 100), *(short*)(((sbyte*)value) + 96), *(short*)(((sbyte*)value) + 98));
       } catch (ArgumentOutOfRangeException) {
         // Only an out-of-range day in February is rolled into March, counting the days past the
         // 28th. For example, 30 February 2023 gives 2 March 2023, and 29 February 2023 gives 1
         // March 2023. In a leap year, 30 February gives 2 March, not 1 March, because the count
         // always starts after the 28th. Any other bad month or day is rethrown.
         if (*(short*)(((sbyte*)value) + 96) == 2) {
-          System.DateTime adjusted;
-          adjusted = new System.DateTime(*(short*)(((sbyte*)value) + 100), 3, *(short*)(((sbyte*)value) + 98) - 28);
-          return adjusted;
+          return new DateTime(*(short*)(((sbyte*)value) + 100), 3, *(short*)(((sbyte*)value) + 98) - 28);
         }
         // The original ArgumentOutOfRangeException is rethrown with its stack intact.
         throw;
       }
     case 4:
-      short hours;
-      hours = *(short*)(((sbyte*)value) + 102);
+      short hours = *(short*)(((sbyte*)value) + 102);
       // A time with hours, minutes, seconds and hundredths all zero returns DBNull. This means an
       // exact midnight value cannot be told apart from an empty time.
       if (hours == 0 && *(short*)(((sbyte*)value) + 104) == 0 && *(short*)(((sbyte*)value) + 106) == 0 && *(short*)(((sbyte*)value) + 108) == 0)
-        return global::System.DBNull.Value;
-      System.DateTime time;
+        return DBNull.Value;
       // Times are anchored to 1 January 1900, and the fourth part is multiplied by 10 to get
       // milliseconds. For example, 45 gives 450 ms. A stored value above 99 gives 1000 ms or more,
       // which the DateTime constructor rejects with an exception.
-      time = new System.DateTime(1900, 1, 1, hours, *(short*)(((sbyte*)value) + 104), *(short*)(((sbyte*)value) + 106), *(short*)(((sbyte*)value) + 108) * 10);
-      return time;
+      return new DateTime(1900, 1, 1, hours, *(short*)(((sbyte*)value) + 104), *(short*)(((sbyte*)value) + 106), *(short*)(((sbyte*)value) + 108) * 10);
     case 5:
-      string textValue;
-      textValue = new string((sbyte*)value);
-      return textValue;
+      return new string((sbyte*)value);
     case 6:
-      uint unsignedValue;
       // Type 6 always comes back as uint, truncated from the stored double, with no check on the
       // sign.
-      unsignedValue = (uint)(*(double*)(((sbyte*)value) + 86));
-      return (object)unsignedValue;
+      return (uint)(*(double*)(((sbyte*)value) + 86));
     case 7:
     case 8:
     case 9:
-      short shortValue;
       // Types 7, 8 and 9 all come back as short, using the same unchecked narrowing as the signed
       // two-byte case.
-      shortValue = (short)(int)(*(double*)(((sbyte*)value) + 86));
-      return (object)shortValue;
+      return (short)(int)(*(double*)(((sbyte*)value) + 86));
     case 10:
       // Type 10 copies exactly field.bytes bytes from the pointer stored at offset 82. That
       // pointer must reference at least that many readable bytes. A width of 0 gives an empty
@@ -1547,9 +1520,7 @@ internal partial class Module {
       // A new byte array is already zero-filled, so the Initialize call leaves its contents
       // unchanged.
       bytes.Initialize();
-      IntPtr source;
-      source = new IntPtr(*(int*)(((sbyte*)value) + 82));
-      Marshal.Copy(source, bytes, 0, field.bytes);
+      Marshal.Copy(new IntPtr(*(int*)(((sbyte*)value) + 82)), bytes, 0, field.bytes);
       break;
     // Unrecognised type codes return null, not DBNull, so callers can tell an unknown type apart
     // from an empty date or time.
@@ -1564,9 +1535,7 @@ internal partial class Module {
     // Every other type is a no-op, which makes the call harmless for them. Releasing the same
     // value twice frees the same block twice, so each value should be freed exactly once.
     if (field.type == 0 && field.text != 0) {
-      IntPtr text;
-      text = new IntPtr(*(int*)(((sbyte*)value) + 82));
-      Marshal.FreeHGlobal(text);
+      Marshal.FreeHGlobal(new IntPtr(*(int*)(((sbyte*)value) + 82)));
     }
   }
 
