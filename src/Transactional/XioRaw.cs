@@ -67,7 +67,7 @@ namespace Sage.Data.Pervasive.Transactional
 		private x_value_def _c_value;
 		private int _otherFieldNumber;
 		private SimpleFieldDefinition _fieldDefinition;
-		private Sage.Data.Pervasive.SQLRegex _expression;
+		private SQLRegex _expression;
 		
 		public ValueFilterInternal(ValueFilter filter)
 		{
