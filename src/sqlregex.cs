@@ -92,7 +92,7 @@ namespace Sage.Data.Pervasive
 
 		/// <summary>
 		/// Moves the thread on when the character is accepted; otherwise ends it and clears
-		/// processed, as CharState does on a mismatch.
+		/// processed.
 		/// </summary>
 		protected void Advance(bool accepted, sbyte c, MachineThread currentThread)
 		{
@@ -266,16 +266,7 @@ namespace Sage.Data.Pervasive
 		/// </summary>
 		public override void MatchChar(sbyte c, MachineThread currentThread)
 		{
-			if (_match == c)
-			{
-				currentThread.SetNextState(_nextState);
-				base.MatchChar(c, currentThread);
-			}
-			else
-			{
-				_machine.TerminateThread(currentThread);
-				_processed = false;
-			}
+			Advance(_match == c, c, currentThread);
 		}
 	}
 
